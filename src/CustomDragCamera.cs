@@ -87,10 +87,12 @@ public class CustomDragCamera : MonoBehaviour
 		if(pageIndex == 0)
 		{
 			NGUITools.SetActive(leftButton, false);
+			NGUITools.SetActive(rightButton, true);
 		}
 		else if(pageIndex == pages.Length - 1)
 		{
 			NGUITools.SetActive(rightButton, false);
+			NGUITools.SetActive(leftButton, true);
 		}
 		else
 		{

@@ -88,10 +88,12 @@ public class CustomDragPanel : MonoBehaviour
 		if(pageIndex == 0)
 		{
 			NGUITools.SetActive(leftButton, false);
+			NGUITools.SetActive(rightButton, true);
 		}
 		else if(pageIndex == pages.Length - 1)
 		{
 			NGUITools.SetActive(rightButton, false);
+			NGUITools.SetActive(leftButton, true);
 		}
 		else
 		{

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum CameraModes
+{
+	OpenDoor,
+	LoadPatient,
+	Normal
+}
