@@ -12,10 +12,10 @@ public static class MenuScene
 	{
 		GameObject root = new GameObject("UI Root");
 		root.tag = "UIROOT";
-		// Set back from the widgets (at z = 0) so its rays meet them; 10 units of height fill the screen.
-		GameObject camera = Child(root, "Camera");
-		camera.transform.localPosition = new Vector3(0, 0, -10);
-		camera.AddComponent<Camera>().orthographicSize = 5;
+		// As NGUI's root does, it scales the widgets' pixel units down so that the screen is 2 world units high.
+		root.transform.localScale = Vector3.one * (2 / Camera.ScreenHeight);
+		GameObject camera = Child(root, "Camera", 0, 0, -10);
+		camera.AddComponent<Camera>();
 		camera.AddComponent<UICamera>();
 	}
 
@@ -59,7 +59,7 @@ public static class MenuScene
 	{
 		window.AddComponent<WindowVehicleSelection>();
 		GameObject page1 = Child(window, "VehiclePage1", 0, 0);
-		GameObject page2 = Child(window, "VehiclePage2", 10, 0);
+		GameObject page2 = Child(window, "VehiclePage2", 400, 0);
 		Add<ButtonSelectVehicle>(page1, "ButtonVehicle1", 0, 0).vehicleIndex = 0;
 		Add<ButtonSelectVehicle>(page2, "ButtonVehicle2", 0, 0).vehicleIndex = 1;
 
@@ -92,11 +92,13 @@ public static class MenuScene
 	private static GameObject LevelSelection()
 	{
 		GameObject window = new GameObject("WindowLevelSelection");
+		// Not a Window, so it stays a root object: it carries the UI root's scale itself.
+		window.transform.localScale = Vector3.one * (2 / Camera.ScreenHeight);
 		window.AddComponent<WindowLevelSelection>().medalCount = Add<UILabel>(window, "MedalCount", 0, 4);
 
 		GameObject panelObject = Child(window, "LevelPanel");
 		CustomDragPanel panel = panelObject.AddComponent<CustomDragPanel>();
-		panel.pages = new GameObject[] { Child(panelObject, "LevelPage1", 0, 0), Child(panelObject, "LevelPage2", 10, 0) };
+		panel.pages = new GameObject[] { Child(panelObject, "LevelPage1", 0, 0), Child(panelObject, "LevelPage2", 400, 0) };
 		for (int level = 1; level <= 20; level++)
 		{
 			int i = (level - 1) % 10;
@@ -147,20 +149,21 @@ public static class MenuScene
 		return window;
 	}
 
-	private static GameObject Child(GameObject parent, string name, float x = 0, float y = 0)
+	internal static GameObject Child(GameObject parent, string name, float x = 0, float y = 0, float z = 0)
 	{
 		GameObject child = new GameObject(name);
-		child.transform.parent = parent.transform;
-		child.transform.localPosition = new Vector3(x, y, 0);
+		child.transform.parent = parent == null ? null : parent.transform;
+		child.transform.localPosition = new Vector3(x, y, z);
+		child.transform.localScale = Vector3.one;
 		return child;
 	}
 
-	private static T Add<T>(GameObject parent, string name, float x = 0, float y = 0) where T : Component
+	internal static T Add<T>(GameObject parent, string name, float x = 0, float y = 0, float z = 0) where T : Component
 	{
-		return Child(parent, name, x, y).AddComponent<T>();
+		return Child(parent, name, x, y, z).AddComponent<T>();
 	}
 
-	private static UISprite Sprite(GameObject parent, string name, string spriteName)
+	internal static UISprite Sprite(GameObject parent, string name, string spriteName)
 	{
 		UISprite sprite = Add<UISprite>(parent, name);
 		sprite.spriteName = spriteName;

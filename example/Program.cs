@@ -41,6 +41,7 @@ public static class Program
 	public static void RegisterScenes()
 	{
 		Engine.RegisterScene("MainMenu", MenuScene.Build);
+		LevelScene.Register();
 	}
 
 	/// <summary>

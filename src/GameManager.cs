@@ -77,7 +77,7 @@ public class GameManager : Singleton<GameManager>
 	
 	/// <summary>
 	/// Any load of the menu scene shows a menu window; the main menu unless BackToMenu asked for
-	/// level selection.
+	/// level selection. A level starts in actionPhase.
 	/// </summary>
 	void OnLevelWasLoaded (int level)
 	{
@@ -95,6 +95,11 @@ public class GameManager : Singleton<GameManager>
 			}
 			
 			showLevelSelection = false;
+		}
+		else
+		{
+			// Set once the level is loaded, so that nothing left in the old scene changes it meanwhile.
+			stateManager.SetState(gameStates.actionPhase);
 		}
 	}
 	
@@ -118,8 +123,6 @@ public class GameManager : Singleton<GameManager>
 		accelerating = false;
 		reversing = false;
 		acumWheelRotation = 0;
-		
-		stateManager.SetState(gameStates.actionPhase);
 		
 		Application.LoadLevel("Level" + i);
 	}

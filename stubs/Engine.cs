@@ -29,6 +29,7 @@ namespace UnityEngine
 			foreach (GameObject g in objects)
 			{
 				g.destroyed = true;
+				g.components.ForEach(c => c.destroyed = true);
 			}
 			objects.Clear();
 			pendingDestroy.Clear();
