@@ -181,8 +181,8 @@ public static class LevelScene
 		{
 			chain[i].next = chain[(i + 1) % 4];
 		}
-		AICar("AICar1", new Vector3(-40, 1, 4), container);
-		AICar("AICar2", new Vector3(-60, 1, 36), container);
+		AICar("AICar1", new Vector3(-40, 1, 1), 0, container);
+		AICar("AICar2", new Vector3(-60, 1, 39), 180, container);
 
 		// Crossing the trigger starts two vehicles that creep towards a barrier.
 		StartVehiclesTrigger start = Box(null, "StartVehiclesTrigger", new Vector3(0, 1, 4), new Vector3(10, 3, 1), true).AddComponent<StartVehiclesTrigger>();
@@ -209,9 +209,10 @@ public static class LevelScene
 		return wheel;
 	}
 
-	private static void AICar(string name, Vector3 position, GameObject container)
+	private static void AICar(string name, Vector3 position, float yaw, GameObject container)
 	{
 		GameObject car = Box(null, name, position, new Vector3(2, 1, 4));
+		car.transform.rotation = Quaternion.Euler(0, yaw, 0);
 		car.AddComponent<Rigidbody>();
 		AIVehicle ai = car.AddComponent<AIVehicle>();
 		ai.isActivated = true;
@@ -234,7 +235,7 @@ public static class LevelScene
 		plane.startFlying = level > 10;
 		if (plane.startFlying)
 		{
-			vehicle.transform.position = new Vector3(0, 20, 0);
+			vehicle.transform.position = new Vector3(0, 50, 0);
 		}
 		plane.throttleForce = 100;
 		plane.colisionLayerMask = 1 << LayerMask.NameToLayer("Terrain");
@@ -249,7 +250,8 @@ public static class LevelScene
 		stick.target = stick.transform;
 		MenuScene.Add<UILabel>(ui, "Altitude", 0, -4.5f).gameObject.AddComponent<Altitude>();
 
-		// A tower over the runway: on the ground the plane passes under it, in the air it hits it.
+		// A tower over the runway, from 10 to 40 high: the plane passes under it on the ground, over it when
+		// flying from the start, and hits it in between.
 		GameObject tower = Box(null, "Tower", new Vector3(0, 25, 150), new Vector3(20, 30, 4));
 		tower.tag = "OBSTACLE";
 		tower.AddComponent<Obstacle>();

@@ -65,7 +65,7 @@ public class ButtonShiftBox : MonoBehaviour
 				}
 			}
 			
-			if(Input.GetKey(KeyCode.Alpha1)) 
+			if(Input.GetKey(KeyCode.Alpha2)) 
 			{
 				GameManager.Instance.currentGear = 1;
 				

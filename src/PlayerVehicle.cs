@@ -197,6 +197,7 @@ public class PlayerVehicle : MonoBehaviour {
 	
 	public void PressBrake()
 	{
+		StartCoroutine("BrakeRoutine");
 	}
 	
 	IEnumerator BrakeRoutine()
@@ -230,6 +231,9 @@ public class PlayerVehicle : MonoBehaviour {
 	
 	public void ReleaseBrake()
 	{
+		StopCoroutine("BrakeRoutine");
+		FrontLeftWheel.brakeTorque = DEFAULT_BRAKE_TORQUE;
+		FrontRightWheel.brakeTorque = DEFAULT_BRAKE_TORQUE;
 	}
 	
 	public float GetRPM()

@@ -22,6 +22,7 @@ public class Vehicle : MonoBehaviour {
 	private float		speed;
 	enum AnimState{start,loadPatient,normal};
 	private	AnimState	animSate;
+	private int			checkPointCount;
 
 	void Start ()
 	{
@@ -82,10 +83,11 @@ public class Vehicle : MonoBehaviour {
 
 	public void PassCheckPoint()
 	{
+		checkPointCount++;
 	}
 
 	public int GetCheckPointCount()
 	{
-		return 0;
+		return checkPointCount;
 	}
 }
