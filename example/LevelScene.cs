@@ -222,7 +222,8 @@ public static class LevelScene
 	private static GameObject ObstacleCar(string name, float x)
 	{
 		GameObject car = Box(null, name, new Vector3(x, 1, 0), new Vector3(2, 1, 4));
-		car.AddComponent<Rigidbody>();
+		// Drag brings it to rest once it stops driving (the physics has no collision response).
+		car.AddComponent<Rigidbody>().drag = 2;
 		car.AddComponent<ObstacleVehicle>();
 		return car;
 	}

@@ -34,7 +34,7 @@ public class Timer : MonoBehaviour
 			
 			// For example, 125.4 s left gives "02:05".
 			string sMins = Mathf.Floor(time / 60.0f).ToString("00");
-			string sSecs = (time % 60.0f).ToString("00");
+			string sSecs = Mathf.Floor(time % 60.0f).ToString("00");
 			
 			myLabel.text = "TIME " + sMins + ":" + sSecs;
 		}

@@ -58,6 +58,7 @@ public class FlightTests
 		GameObject plane = Level(2);
 		Run("drag Throttle 0 130", "wait 2");
 		Assert.True(plane.GetComponent<Rigidbody>().velocity.z > 5);
+		Assert.NotEqual(0, Find("Rotor").transform.localEulerAngles.z);
 		Assert.True(plane.GetComponent<PlaneMovement>().earthbound);
 		Assert.True(Logged("Sound: sfx_takeOffStart volume 1"));
 		Run("hold W", "wait 0.5");
