@@ -5,6 +5,9 @@ using UnityEngine;
 
 public static class MenuScene
 {
+	// As NGUI's root does, the UI root scales the widgets' pixel units down so that the screen is 2 world units high.
+	public const float UIScale = 2 / Camera.ScreenHeight;
+
 	/// <summary>
 	/// The "MainMenu" scene: the UI root (tagged UIROOT, where Window puts itself) and the UI camera.
 	/// </summary>
@@ -12,8 +15,7 @@ public static class MenuScene
 	{
 		GameObject root = new GameObject("UI Root");
 		root.tag = "UIROOT";
-		// As NGUI's root does, it scales the widgets' pixel units down so that the screen is 2 world units high.
-		root.transform.localScale = Vector3.one * (2 / Camera.ScreenHeight);
+		root.transform.localScale = Vector3.one * UIScale;
 		GameObject camera = Child(root, "Camera", 0, 0, -10);
 		camera.AddComponent<Camera>();
 		camera.AddComponent<UICamera>();
@@ -93,7 +95,7 @@ public static class MenuScene
 	{
 		GameObject window = new GameObject("WindowLevelSelection");
 		// Not a Window, so it stays a root object: it carries the UI root's scale itself.
-		window.transform.localScale = Vector3.one * (2 / Camera.ScreenHeight);
+		window.transform.localScale = Vector3.one * UIScale;
 		window.AddComponent<WindowLevelSelection>().medalCount = Add<UILabel>(window, "MedalCount", 0, 4);
 
 		GameObject panelObject = Child(window, "LevelPanel");

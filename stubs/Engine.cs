@@ -109,7 +109,8 @@ namespace UnityEngine
 
 		public static void Run(float seconds)
 		{
-			for (int i = 0; i < Mathf.Round(seconds / FrameTime); i++)
+			int frames = (int)Mathf.Round(seconds / FrameTime);
+			for (int i = 0; i < frames; i++)
 			{
 				Frame();
 			}

@@ -247,10 +247,17 @@ namespace UnityEngine
 				body.velocity *= Mathf.Max(0, 1 - body.drag * dt);
 				body.transform.position += body.velocity * dt;
 			}
+			// Each box's world bounds and body, found once a step.
 			List<BoxCollider> boxes = Boxes();
+			Dictionary<BoxCollider, (Vector3 min, Vector3 max, Rigidbody body)> found = new Dictionary<BoxCollider, (Vector3, Vector3, Rigidbody)>();
+			foreach (BoxCollider box in boxes)
+			{
+				box.Bounds(out Vector3 min, out Vector3 max);
+				found[box] = (min, max, box.attachedRigidbody);
+			}
 			foreach ((BoxCollider, BoxCollider) pair in new List<(BoxCollider, BoxCollider)>(touching))
 			{
-				if (!boxes.Contains(pair.Item1) || !boxes.Contains(pair.Item2) || !Overlap(pair.Item1, pair.Item2, out _))
+				if (!found.ContainsKey(pair.Item1) || !found.ContainsKey(pair.Item2) || !Overlap(found[pair.Item1], found[pair.Item2], out _))
 				{
 					touching.Remove(pair);
 					Tell(pair.Item1, pair.Item2, false);
@@ -262,13 +269,13 @@ namespace UnityEngine
 				{
 					BoxCollider a = boxes[i];
 					BoxCollider b = boxes[j];
-					Rigidbody ra = a.attachedRigidbody;
-					Rigidbody rb = b.attachedRigidbody;
+					Rigidbody ra = found[a].body;
+					Rigidbody rb = found[b].body;
 					if ((ra == null && rb == null) || ra == rb || ignored.Contains((a, b)) || touching.Contains((a, b)) || touching.Contains((b, a)))
 					{
 						continue;
 					}
-					if (Overlap(a, b, out Vector3 point))
+					if (Overlap(found[a], found[b], out Vector3 point))
 					{
 						touching.Add((a, b));
 						Tell(a, b, true, point);
@@ -277,12 +284,10 @@ namespace UnityEngine
 			}
 		}
 
-		private static bool Overlap(BoxCollider a, BoxCollider b, out Vector3 point)
+		private static bool Overlap((Vector3 min, Vector3 max, Rigidbody) a, (Vector3 min, Vector3 max, Rigidbody) b, out Vector3 point)
 		{
-			a.Bounds(out Vector3 amin, out Vector3 amax);
-			b.Bounds(out Vector3 bmin, out Vector3 bmax);
-			Vector3 lo = new Vector3(Mathf.Max(amin.x, bmin.x), Mathf.Max(amin.y, bmin.y), Mathf.Max(amin.z, bmin.z));
-			Vector3 hi = new Vector3(Mathf.Min(amax.x, bmax.x), Mathf.Min(amax.y, bmax.y), Mathf.Min(amax.z, bmax.z));
+			Vector3 lo = new Vector3(Mathf.Max(a.min.x, b.min.x), Mathf.Max(a.min.y, b.min.y), Mathf.Max(a.min.z, b.min.z));
+			Vector3 hi = new Vector3(Mathf.Min(a.max.x, b.max.x), Mathf.Min(a.max.y, b.max.y), Mathf.Min(a.max.z, b.max.z));
 			point = (lo + hi) * 0.5f;
 			return lo.x < hi.x && lo.y < hi.y && lo.z < hi.z;
 		}
