@@ -7,7 +7,13 @@ public static class LevelScene
 {
 	// Where the ambulance, driven as the README's session does, comes to rest.
 	public const float RoadGoalZ = 18;
-	public const float RunwayGoalZ = 300;
+	public const float RunwayGoalZ = 100;
+	// The plane's height when it rests on the runway, whose top is at RunwayTop.
+	public const float PlaneRestY = 2.75f;
+	public const float RunwayTop = 1.75f;
+	public const float RunwayStartZ = -440;
+	// Where the plane starts when it starts in the air: behind the runway, low enough to come down onto it.
+	public static readonly Vector3 FlyingStart = new Vector3(0, 13.5f, -600);
 
 	public static void Register()
 	{
@@ -75,19 +81,23 @@ public static class LevelScene
 		ground.tag = "GROUND";
 		ground.layer = LayerMask.NameToLayer("Terrain");
 
-		GameObject vehicle = Box(null, road ? "Ambulance" : "Plane", new Vector3(0, road ? 1 : 2, 0), new Vector3(2, 1, 4));
+		float restY = road ? 1 : PlaneRestY;
+		// The plane has no box of its own: its VehicleCollider and cargo are what touch the runway.
+		GameObject vehicle = road ? Box(null, "Ambulance", new Vector3(0, restY, 0), new Vector3(2, 1, 4)) : MenuScene.Child(null, "Plane", 0, restY, 0);
 		vehicle.tag = "VEHICLE";
 		Rigidbody body = vehicle.AddComponent<Rigidbody>();
 		Box(vehicle, "VehicleCollider", Vector3.zero, new Vector3(1.8f, 0.5f, 3.8f)).tag = "VEHICLE_COLLIDER";
-		Vehicle intro = vehicle.AddComponent<Vehicle>();
-		intro.cameraTarget = MenuScene.Child(vehicle, "CameraTarget");
-		intro.cameraTransform1 = MenuScene.Child(vehicle, "CameraBehind", 0, 3, -10).transform;
-		intro.cameraTransform2 = MenuScene.Child(vehicle, "CameraInside", 0, 0.5f, 1).transform;
-		intro.cameraTransformOpenDoor = MenuScene.Child(vehicle, "CameraOpenDoor", 0, 2, -8).transform;
-		intro.cameraTransformLoadPatient = MenuScene.Child(vehicle, "CameraLoadPatient", 4, 2, -6).transform;
-		intro.doorAnim = MenuScene.Add<Animator>(vehicle, "Doors", 0, 0, -2);
+		// The plane's Vehicle sits on a child with no collider, so that the runway it rolls on is no crash.
+		GameObject cabin = road ? vehicle : MenuScene.Child(vehicle, "Cabin");
+		Vehicle intro = cabin.AddComponent<Vehicle>();
+		intro.cameraTarget = MenuScene.Child(cabin, "CameraTarget");
+		intro.cameraTransform1 = MenuScene.Child(cabin, "CameraBehind", 0, 3, -10).transform;
+		intro.cameraTransform2 = MenuScene.Child(cabin, "CameraInside", 0, 0.5f, 1).transform;
+		intro.cameraTransformOpenDoor = MenuScene.Child(cabin, "CameraOpenDoor", 0, 2, -8).transform;
+		intro.cameraTransformLoadPatient = MenuScene.Child(cabin, "CameraLoadPatient", 4, 2, -6).transform;
+		intro.doorAnim = MenuScene.Add<Animator>(cabin, "Doors", 0, 0, -2);
 		intro.patientPrefab = Engine.MakePrefab(new GameObject("Patient"));
-		intro.patientPositionHolder = MenuScene.Child(vehicle, "PatientHolder", 0, 0, -3).transform;
+		intro.patientPositionHolder = MenuScene.Child(cabin, "PatientHolder", 0, 0, -3).transform;
 
 		// The level's sounds, with their clips (a clip is only its name here).
 		SoundManager sound = new GameObject("SoundManager").AddComponent<SoundManager>();
@@ -100,14 +110,18 @@ public static class LevelScene
 		sound.sfx_takeOffLoop = new AudioClip("sfx_takeOffLoop");
 
 		MenuScene.Add<Camera>(null, "Main Camera", 0, 5, -10).tag = "MainCamera";
-		Camera.main.gameObject.AddComponent<SmoothFollow>();
+		// Followed from the start; on the road ButtonSwitchCamera sets the view again.
+		Camera.main.gameObject.AddComponent<SmoothFollow>().target = intro.cameraTarget.transform;
 
 		GameObject goal = MenuScene.Child(null, "Goal", 0, 0, road ? RoadGoalZ : RunwayGoalZ);
 		goal.tag = "GOAL";
+		// The plane sinks into the runway as it lands (the physics has no collision response), so the airfield's
+		// points reach from its resting height down to where its cargo would touch the ground.
+		float height = road ? 0.2f : 2;
 		CollisionPoint[] points = new CollisionPoint[4];
 		for (int i = 0; i < 4; i++)
 		{
-			GameObject point = Box(goal, "GoalPoint" + (i + 1), new Vector3(i % 2 == 0 ? -0.6f : 0.6f, 1, i < 2 ? -1.2f : 1.2f), new Vector3(0.2f, 0.2f, 0.2f), true);
+			GameObject point = Box(goal, "GoalPoint" + (i + 1), new Vector3(i % 2 == 0 ? -0.6f : 0.6f, restY + 0.1f - height / 2, i < 2 ? -1.2f : 1.2f), new Vector3(0.2f, height, 0.2f), true);
 			points[i] = point.AddComponent<CollisionPoint>();
 		}
 		goal.AddComponent<GoalArea>().collisionPoints = points;
@@ -125,7 +139,6 @@ public static class LevelScene
 		MenuScene.Add<ButtonResume>(pause, "ButtonResume", 0, 2).parentWindow = pause;
 		EndButtons(pause);
 		MenuScene.Add<ButtonPause>(ui, "ButtonPause", 7, 4.5f).pauseWindow = Engine.MakePrefab(pause);
-		MenuScene.Add<ButtonSwitchCamera>(ui, "ButtonSwitchCamera", 7, 3);
 		MenuScene.Add<ButtonSkipAnim>(ui, "ButtonSkipAnim", 7, -4.5f);
 
 		if (road)
@@ -163,6 +176,8 @@ public static class LevelScene
 		shift.forward = MenuScene.Sprite(shift.gameObject, "GearForward", "gearForward");
 		shift.reverse = MenuScene.Sprite(shift.gameObject, "GearReverse", "gearReverse");
 		MenuScene.Add<UILabel>(ui, "Speedometer", 0, -4.5f).gameObject.AddComponent<Speedometer>();
+		// It needs the Vehicle on the object tagged VEHICLE, which the plane's is not.
+		MenuScene.Add<ButtonSwitchCamera>(ui, "ButtonSwitchCamera", 7, 3);
 
 		Box(null, "CheckPoint", new Vector3(0, 1, 8), new Vector3(10, 3, 1), true).AddComponent<CheckPoint>();
 		Box(null, "BrakeZone", new Vector3(0, 1, 16), new Vector3(10, 3, 2), true).AddComponent<BrakeZone>();
@@ -236,7 +251,7 @@ public static class LevelScene
 		plane.startFlying = level > 10;
 		if (plane.startFlying)
 		{
-			vehicle.transform.position = new Vector3(0, 50, 0);
+			vehicle.transform.position = FlyingStart;
 		}
 		plane.throttleForce = 100;
 		plane.colisionLayerMask = 1 << LayerMask.NameToLayer("Terrain");
@@ -251,10 +266,10 @@ public static class LevelScene
 		stick.target = stick.transform;
 		MenuScene.Add<UILabel>(ui, "Altitude", 0, -4.5f).gameObject.AddComponent<Altitude>();
 
-		// A tower over the runway, from 10 to 40 high: the plane passes under it on the ground, over it when
-		// flying from the start, and hits it in between.
-		GameObject tower = Box(null, "Tower", new Vector3(0, 25, 150), new Vector3(20, 30, 4));
-		tower.tag = "OBSTACLE";
-		tower.AddComponent<Obstacle>();
+		// The runway (on the terrain layer, so the landing gear measures from it) is the ground the plane
+		// rests and rolls on; the field around it is GROUND, which the cargo must not touch.
+		GameObject runway = Box(null, "Runway", new Vector3(0, RunwayTop - 1, (RunwayStartZ + RunwayGoalZ + 20) / 2), new Vector3(20, 2, RunwayGoalZ + 20 - RunwayStartZ));
+		runway.tag = "OBSTACLE";
+		runway.layer = LayerMask.NameToLayer("Terrain");
 	}
 }

@@ -74,10 +74,9 @@ public class FlightTests
 	{
 		GameObject plane = Level(12);
 		UILabel altitude = Find("Altitude").GetComponent<UILabel>();
-		Assert.Equal("50m", altitude.text);
 		Run("hold S", "wait 2");
 		Assert.InRange(plane.transform.eulerAngles.x, 340, 359);
-		Assert.True(plane.transform.position.y > 51);
+		Assert.True(plane.transform.position.y > LevelScene.FlyingStart.y + 1);
 		Assert.Equal(Mathf.Round(plane.transform.position.y) + "m", altitude.text);
 		Run("free S", "hold RightArrow", "wait 1", "free RightArrow");
 		Assert.InRange(plane.transform.eulerAngles.y, 1, 20);
@@ -92,12 +91,12 @@ public class FlightTests
 	{
 		GameObject plane = Level(2);
 		GameObject fx = GameManager.Instance.prefabs.fxCrash;
-		GameObject tower = Find("Tower");
-		Assert.Equal(1, EffectManager.PlayUnparentedEffect(fx, tower));
+		GameObject goal = Find("Goal");
+		Assert.Equal(1, EffectManager.PlayUnparentedEffect(fx, goal));
 		GameObject effect = Find("fxCrash");
 		Assert.Null(effect.transform.parent);
-		Assert.Equal(tower.transform.position, effect.transform.position);
-		Assert.False(EffectManager.IsEffectPlaying(fx, tower));
+		Assert.Equal(goal.transform.position, effect.transform.position);
+		Assert.False(EffectManager.IsEffectPlaying(fx, goal));
 		Run("wait 1.1");
 		Assert.Null(Find("fxCrash"));
 		EffectManager.PlayUnparentedEffect(fx, new Vector3(5, 1, 5));
@@ -117,15 +116,17 @@ public class FlightTests
 	[Fact]
 	public void LandingGearFollowsHeightOfTheLevel()
 	{
+		// The gear measures the height from the runway's top, 0.1 above the plane.
+		float height = LevelScene.RunwayTop - 0.1f + 4.9f;
 		GameObject plane = Level(2);
-		Put(plane, 4.9f);
+		Put(plane, height);
 		Run("wait 0.2");
 		Assert.True(GearUp());
-		Put(plane, 2);
+		Put(plane, LevelScene.PlaneRestY);
 		Run("wait 0.2");
 		Assert.True(Logged("Animation LandingGear: subidaDeRuedas speed -1"));
 		plane = Level(16);
-		Put(plane, 4.9f);
+		Put(plane, height);
 		Run("wait 0.2");
 		Assert.False(GearUp());
 	}
@@ -160,23 +161,57 @@ public class FlightTests
 	}
 
 	[Fact]
-	public void TowerMakesPlaneEarthboundShakesCameraAndLoses()
+	public void AirfieldIsWonOnTheGoalBelowFiveUnitsOnly()
 	{
-		GameObject plane = Level(12);
-		Run("wait 0.6");
-		Transform camera = Camera.main.transform;
-		Quaternion steady = camera.rotation;
-		Put(plane, 20, 147);
-		Run("wait 0.02");
-		Assert.True(plane.GetComponent<PlaneMovement>().earthbound);
-		Assert.Equal(steady, camera.rotation);
-		Run("wait 0.14");
-		Assert.NotEqual(steady, camera.rotation);
-		Assert.True(Logged("Sound: sfx_crash volume 1"));
-		Run("wait 0.5");
-		Assert.NotNull(Find("WindowFailure(Clone)"));
-		Assert.NotNull(Find("TextCrash"));
-		Assert.Null(Find("TextTimeOut"));
+		Level(2);
+		Run("drag Throttle 0 1", "wait 40");
+		Assert.NotNull(Find("WindowVictory(Clone)"));
+		GameObject plane = Level(2);
+		Run("drag Throttle 0 3", "wait 30");
+		Assert.True(plane.transform.position.z > LevelScene.RunwayGoalZ);
+		Assert.Null(Find("WindowVictory(Clone)"));
+	}
+
+	// Runs frames until the plane's earthbound flag turns to the value, at most for the seconds given.
+	private static void Until(PlaneMovement plane, bool earthbound, float seconds)
+	{
+		for (float t = 0; plane.earthbound != earthbound && t < seconds; t += 0.02f)
+		{
+			Run("wait 0.02");
+		}
+		Assert.Equal(earthbound, plane.earthbound);
+	}
+
+	// Whether the camera shakes in the next frames: SmoothFollow's shake adds to the raw components of its
+	// rotation, which is then no longer of unit length.
+	private static bool Shakes(int frames)
+	{
+		bool shook = false;
+		for (int i = 0; i < frames; i++)
+		{
+			Run("wait 0.02");
+			Quaternion r = Camera.main.transform.rotation;
+			shook |= Mathf.Abs(r.x * r.x + r.y * r.y + r.z * r.z + r.w * r.w - 1) > 1e-6f;
+		}
+		return shook;
+	}
+
+	[Fact]
+	public void FlyingStartLandsOnRunwayLeavesItAgainAndIsWon()
+	{
+		PlaneMovement plane = Level(12).GetComponent<PlaneMovement>();
+		Run("drag Throttle 0 -76", "wait 3", "hold W", "wait 4", "free W");
+		Assert.False(plane.earthbound);
+		Until(plane, true, 10);
+		Assert.False(Shakes(4));
+		Assert.True(Shakes(4));
+		Run("wait 1", "hold S");
+		Until(plane, false, 5);
+		Run("free S", "hold W", "wait 2.5", "free W");
+		Until(plane, true, 10);
+		Run("wait 60");
+		Assert.NotNull(Find("WindowVictory(Clone)"));
+		Assert.Null(Find("WindowFailure(Clone)"));
 	}
 
 	[Fact]
