@@ -51,13 +51,13 @@ public class CustomDragPanel : MonoBehaviour
 			pageIndex++;
 			
 			Vector3 target = new Vector3(
-				pages[pageIndex].transform.localPosition.x,
-				gameObject.transform.position.y,
-				pages[pageIndex].transform.localPosition.z);
+				-pages[pageIndex].transform.localPosition.x,
+				gameObject.transform.localPosition.y,
+				-pages[pageIndex].transform.localPosition.z);
 
-			// The target is the current position minus the page offset, so the panel moves against
-			// the page.
-			SpringPanel.Begin(gameObject, gameObject.transform.position - target, 8.0f);
+			// The target is the page's offset negated, so the panel moves against the page and keeps
+			// its own height.
+			SpringPanel.Begin(gameObject, target, 8.0f);
 		}
 
 		UpdateButtonVisibility();
@@ -70,11 +70,11 @@ public class CustomDragPanel : MonoBehaviour
 			pageIndex--;
 			
 			Vector3 target = new Vector3(
-				pages[pageIndex].transform.localPosition.x,
-				gameObject.transform.position.y,
-				pages[pageIndex].transform.localPosition.z);
+				-pages[pageIndex].transform.localPosition.x,
+				gameObject.transform.localPosition.y,
+				-pages[pageIndex].transform.localPosition.z);
 
-			SpringPanel.Begin(gameObject, gameObject.transform.position - target, 8.0f);
+			SpringPanel.Begin(gameObject, target, 8.0f);
 		}
 
 		UpdateButtonVisibility();

@@ -12,6 +12,8 @@ public class GoalArea : MonoBehaviour {
 	// Variables for the player/vehicle object.
 	GameObject vehicle;
 	
+	private bool victoryCoroutineStarted;
+	
 	void Start()
 	{
 		// Find the player object.
@@ -19,8 +21,7 @@ public class GoalArea : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Runs every frame, so while the conditions hold a new victory coroutine is started on each
-	/// frame.
+	/// Runs every frame; the first frame that the conditions hold starts the victory coroutine.
 	/// </summary>
 	void Update()
 	{
@@ -45,7 +46,13 @@ public class GoalArea : MonoBehaviour {
 				// Zeroes the velocity so the vehicle stays on the points during the half-second
 				// wait.
 				vehicle.gameObject.rigidbody.velocity = Vector3.zero;
-				StartCoroutine(WaitAndSetVictory());
+				
+				// The flag stops the following frames from pushing victory more than once.
+				if(!victoryCoroutineStarted)
+				{
+					StartCoroutine(WaitAndSetVictory());
+					victoryCoroutineStarted = true;
+				}
 			}
 		}
 	}

@@ -5,7 +5,7 @@ public class Speedometer : MonoBehaviour
 	private GameObject vehicleGameObject;
 	private UILabel myLabel;
 	
-	private float speedFactor = 28.5f;
+	private float speedFactor = 3.6f;
 	
 	private void Start()
 	{
@@ -15,9 +15,7 @@ public class Speedometer : MonoBehaviour
 	
 	private void Update()
 	{
-		// Squares the speed: 30 m/s gives 900 / 28.5, shown as "32km/h".
-		myLabel.text = ((vehicleGameObject.rigidbody.velocity.magnitude * 
-			vehicleGameObject.rigidbody.velocity.magnitude
-			/ speedFactor)).ToString("F0") + "km/h";
+		// Converts m/s to km/h: 30 m/s is shown as "108km/h".
+		myLabel.text = (vehicleGameObject.rigidbody.velocity.magnitude * speedFactor).ToString("F0") + "km/h";
 	}
 }

@@ -63,7 +63,7 @@ public class SteeringWheel : MonoBehaviour
 			lerpToZero = true;
 		}
 		
-		isPressed = !isPressed;
+		this.isPressed = isPressed;
 	}
 	
 	private void Update()

@@ -23,6 +23,7 @@ public class Vehicle : MonoBehaviour {
 	enum AnimState{start,loadPatient,normal};
 	private	AnimState	animSate;
 	private int			checkPointCount;
+	private bool		crashCoroutineStarted;
 
 	void Start ()
 	{
@@ -68,8 +69,12 @@ public class Vehicle : MonoBehaviour {
 			// Use the actual contact point of the collision, since its precision is better.
 			EffectManager.PlayUnparentedEffect(Singleton<GameManager>.Instance.prefabs.fxCrash, collision.contacts[0].point);
 			
-			// A crash that touches more than one obstacle starts more than one defeat coroutine.
-			StartCoroutine(CrashCoroutine());
+			// Only the first crash starts the defeat coroutine, so defeat is pushed once.
+			if(!crashCoroutineStarted)
+			{
+				StartCoroutine(CrashCoroutine());
+				crashCoroutineStarted = true;
+			}
 		}
 	}
 	

@@ -127,11 +127,13 @@ public class MenuTests
 		Assert.True(Logged("Banner created: SmartBanner at BottomCenter"));
 		Assert.False(Find("ButtonLevel1").GetComponent<ButtonPlay>().lockedSprite.activeSelf);
 		Assert.True(Find("ButtonLevel2").GetComponent<ButtonPlay>().lockedSprite.activeSelf);
+		Transform panel = Find("LevelPanel").transform;
+		panel.localPosition = new Vector3(0, 1, 0);
 		Run("click ButtonLevelsRight", "wait 2");
-		Assert.Equal(-400, Find("LevelPanel").transform.localPosition.x, 2);
+		Assert.Equal(new Vector3(-400, 1, 0), panel.localPosition);
 		Assert.True(Shown("ButtonLevelsLeft") && !Shown("ButtonLevelsRight"));
 		Run("click ButtonLevelsLeft", "wait 2");
-		Assert.InRange(Find("LevelPanel").transform.localPosition.x, -5, 0);
+		Assert.Equal(new Vector3(0, 1, 0), panel.localPosition);
 		Run("click ButtonBackToMainMenu");
 		Assert.True(Logged("Banner destroyed"));
 	}

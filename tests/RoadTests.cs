@@ -215,7 +215,7 @@ public class RoadTests
 		Assert.Equal("TIME 01:54", Text("Timer"));
 		Body.velocity = new Vector3(0, 0, 30);
 		Do("click ButtonPause", "wait 1");
-		Assert.Equal("32km/h", Text("Speedometer"));
+		Assert.Equal("108km/h", Text("Speedometer"));
 		Assert.Equal("TIME 01:54", Text("Timer"));
 	}
 
