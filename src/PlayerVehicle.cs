@@ -14,7 +14,7 @@ public class PlayerVehicle : MonoBehaviour {
 	const float ACTIVE_BRAKE_TORQUE = 40.0f;
 	const float MAX_STEER_ANG = 2800.0f;
 	const float STEER_ADJUSTMENT_FACTOR = 0.025f;
-	const float BREAK_TIME = 1.0f;
+	const float BRAKE_TIME = 1.0f;
 	
 	// The wheel collision prefabs
 	public WheelCollider FrontLeftWheel;
@@ -203,13 +203,13 @@ public class PlayerVehicle : MonoBehaviour {
 	IEnumerator BrakeRoutine()
 	{
 		float elapsedTime = 0; 
-		while(elapsedTime < BREAK_TIME)
+		while(elapsedTime < BRAKE_TIME)
 		{
-			// The time is divided by BREAK_TIME, so the loop lasts BREAK_TIME seconds only when
-			// BREAK_TIME is 1.
-			elapsedTime += Time.deltaTime / BREAK_TIME;  
-			FrontLeftWheel.brakeTorque += 0.25f * (Time.deltaTime / BREAK_TIME);
-			FrontRightWheel.brakeTorque += 0.25f * (Time.deltaTime / BREAK_TIME);
+			// The time is divided by BRAKE_TIME, so the loop lasts BRAKE_TIME seconds only when
+			// BRAKE_TIME is 1.
+			elapsedTime += Time.deltaTime / BRAKE_TIME;  
+			FrontLeftWheel.brakeTorque += 0.25f * (Time.deltaTime / BRAKE_TIME);
+			FrontRightWheel.brakeTorque += 0.25f * (Time.deltaTime / BRAKE_TIME);
 			// Halving the speed every frame makes the stop depend on frame rate.
 			rigidbody.velocity *= 0.5f;
 			

@@ -24,11 +24,11 @@ public class PreCloseBanner : MonoBehaviour
 	{
 		if(Singleton<GameManager>.Instance.GetPreBannerTexture(bannerID) != null)
 		{
-			UITexture text = GetComponent<UITexture>();
+			UITexture texture = GetComponent<UITexture>();
 		
-			text.mainTexture = Singleton<GameManager>.Instance.GetPreBannerTexture(bannerID);
+			texture.mainTexture = Singleton<GameManager>.Instance.GetPreBannerTexture(bannerID);
 		
-			text.MakePixelPerfect();
+			texture.MakePixelPerfect();
 			
 			textureSet = true;
 		}

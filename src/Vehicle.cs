@@ -21,13 +21,13 @@ public class Vehicle : MonoBehaviour {
 
 	private float		speed;
 	enum AnimState{start,loadPatient,normal};
-	private	AnimState	animSate;
+	private	AnimState	animState;
 	private int			checkPointCount;
 	private bool		crashCoroutineStarted;
 
 	void Start ()
 	{
-		animSate = AnimState.start;
+		animState = AnimState.start;
 		// Speed 0 freezes the door animator until the intro begins.
 		doorAnim.StopPlayback();
 		doorAnim.speed = 0;
@@ -37,17 +37,17 @@ public class Vehicle : MonoBehaviour {
 	{
 
 		// Each step is tied to the game clock, and the state enum stops it from repeating.
-		if(animSate == AnimState.start && Singleton<GameManager>.Instance.GetElapsedTime() >= 0.01f)
+		if(animState == AnimState.start && Singleton<GameManager>.Instance.GetElapsedTime() >= 0.01f)
 		{
 			doorAnim.speed = 1;
 			doorAnim.Play("DoorsOpen");
 			patient = Instantiate(patientPrefab) as GameObject;
 			patient.transform.position = patientPositionHolder.position;
 				
-			animSate = AnimState.loadPatient;
+			animState = AnimState.loadPatient;
 		}
 
-		if(animSate == AnimState.loadPatient &&
+		if(animState == AnimState.loadPatient &&
 		   Singleton<GameManager>.Instance.GetElapsedTime() >= 4.01f)
 		{
 			doorAnim.Play("DoorsClose");
@@ -56,7 +56,7 @@ public class Vehicle : MonoBehaviour {
 			if(patient != null)
 				patient.SetActive(false);
 
-			animSate = AnimState.normal;
+			animState = AnimState.normal;
 		}
 	}
 	
