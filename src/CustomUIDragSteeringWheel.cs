@@ -116,8 +116,8 @@ public class CustomUIDragSteeringWheel : UIDragObject
         if (!mPressed)
         {
             target.transform.localPosition = Vector3.Lerp(target.transform.localPosition, localStartPos, Time.deltaTime * 2f);
-            acumY = Mathf.Lerp(acumY, 0f, Time.deltaTime * 1f);
-            acumX = Mathf.Lerp(acumX, 0f, Time.deltaTime * 1f);
+            acumY = Mathf.Lerp(acumY, 0f, Time.deltaTime);
+            acumX = Mathf.Lerp(acumX, 0f, Time.deltaTime);
 			
 			// eulerAngles.z runs from 0 to 360; above 180 the tilt is negative, so it eases toward
 			// 360 to avoid turning the long way round.

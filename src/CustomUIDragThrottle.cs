@@ -132,7 +132,7 @@ public class CustomUIDragThrottle : UIDragObject
 		{
 			// Both formulas map the range to 0..1. In flight an acumY of 0 gives (0 + 0.2875) /
 			// 0.575 = 0.5.
-			planeMovement.SetThrottleSpeed(acumY / (maxY * 1.0f));
+			planeMovement.SetThrottleSpeed(acumY / maxY);
 		}
 		else
 		{

@@ -351,7 +351,7 @@ public class PlaneMovement : MonoBehaviour {
 				ray,
 				out hitInfo,
 				10.0f,
-				(int)colisionLayerMask))
+				colisionLayerMask))
 			{
 				distanceFromGround = hitInfo.distance;
 			}

@@ -102,7 +102,7 @@ public class SmoothFollow : MonoBehaviour {
 				{
 					// Exponential decay: at rate 5 with a 0.02 s step each step removes 10%, so
 					// 0.25 drops below 0.01 after about 31 steps.
-					shakeInt -= (1f*decrease)*shakeInt*Time.deltaTime;
+					shakeInt -= decrease*shakeInt*Time.deltaTime;
 				}
 	
 				Quaternion tempSmoothQuat = transform.rotation;
